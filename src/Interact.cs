@@ -26,10 +26,7 @@ public class Interact : MonoBehaviour
 
                 if(item.itemtype == "key"){
                     for(int i = 0; i <keyring.Length; i++){
-                        // Slots left null never match the empty string, so a key fits only in
-                        // slots the inspector filled with empty strings; when none match, the key
-                        // stays in the world.
-                        if(keyring[i] == ""){
+                        if(string.IsNullOrEmpty(keyring[i])){
                             keyring[i] = item.itemname;
                             Destroy(hit.transform.gameObject);
 
