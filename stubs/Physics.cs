@@ -53,14 +53,15 @@ namespace UnityEngine
         {
             hitInfo = default;
             foreach (var box in Object.FindObjectsOfType<BoxCollider>()) {
+                Vector3 min = box.min, max = box.max;
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
                 for (int a = 0; a < 3; a++) {
                     float from = ray.origin[a], along = ray.direction[a];
                     if (along == 0) {
-                        if (from < box.min[a] || from > box.max[a]) far = -1;
+                        if (from < min[a] || from > max[a]) far = -1;
                         continue;
                     }
-                    float t1 = (box.min[a] - from) / along, t2 = (box.max[a] - from) / along;
+                    float t1 = (min[a] - from) / along, t2 = (max[a] - from) / along;
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
@@ -76,6 +77,7 @@ namespace UnityEngine
         // the velocity into it. Both sides of a contact that the body didn't have a frame ago hear of it.
         internal static void Simulate(GameObject[] live)
         {
+            var boxes = Object.FindObjectsOfType<BoxCollider>();
             foreach (var o in live) {
                 var body = o.GetComponent<Rigidbody>();
                 if (body == null || body.isKinematic) continue;
@@ -87,7 +89,7 @@ namespace UnityEngine
                 for (int a = 0; a < 3; a++) {
                     float step = body.velocity[a] * Time.deltaTime;
                     var stops = new List<(BoxCollider box, float at)>();
-                    foreach (var box in Object.FindObjectsOfType<BoxCollider>()) {
+                    foreach (var box in boxes) {
                         Vector3 low = position - half, high = position + half;
                         if (box == own || Overlap(low, high, box)) continue;
                         if (step < 0) low[a] += step; else high[a] += step;
