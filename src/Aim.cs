@@ -35,6 +35,8 @@ public class Aim : MonoBehaviour
                 
             }
         }else{
+            // A forward move cut short hands its fraction on, so the return starts where the gun is.
+            if (Input.GetMouseButtonUp(1) && moving) state = 1 - state;
             // Re-arms the forward move so the next press plays it again.
             moving = true;
 

@@ -150,6 +150,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !before.Contains(key);
         public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && before.Contains(key);
         public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
+        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
         public static float GetAxis(string axisName) => axisName == "Mouse X" ? mouseX : axisName == "Mouse Y" ? mouseY : 0;
     }
 

@@ -57,6 +57,10 @@ public class JobTests
         Near(range.gun.GetComponent<Aim>().endSL, range.gun.transform.localPosition);
         Run("60");
         Near(hip, range.gun.transform.localPosition);
+        Run("10 Mouse1");
+        var cut = range.gun.transform.localPosition;
+        Run("1");
+        Near(cut, range.gun.transform.localPosition);
     }
 
     [Fact]
