@@ -42,10 +42,10 @@ public class Ballistic : MonoBehaviour
                 Transform bullet = Instantiate(bullet_model, transform.position + Camera.main.transform.forward, transform.rotation);
                 // Only fired copies count down to self-destruct; the template keeps doTime as set.
                 bullet.gameObject.GetComponent<BulletBreak>().doTime = true;
-                Rigidbody bul_Phyder = bullet.gameObject.GetComponent<Rigidbody>();
-                bul_Phyder.isKinematic = false;
-                bul_Phyder.AddForce(Camera.main.transform.forward * bullet_force);
-                bul_Phyder.useGravity = true;
+                Rigidbody bullet_body = bullet.gameObject.GetComponent<Rigidbody>();
+                bullet_body.isKinematic = false;
+                bullet_body.AddForce(Camera.main.transform.forward * bullet_force);
+                bullet_body.useGravity = true;
                 can_shoot = false;
             
                 reload_time = Time.time;
