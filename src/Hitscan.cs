@@ -24,7 +24,7 @@ public class Hitscan : MonoBehaviour
         if(Input.GetMouseButton(1)){
             if(can_shoot){
                 RaycastHit hitInfo;
-                bool hit = Physics.Raycast(new Ray(transform.position, Camera.main.transform.forward), out hitInfo, 250);
+                Physics.Raycast(new Ray(transform.position, Camera.main.transform.forward), out hitInfo, 250);
                 laser.Play();
                 // Objects without a Rigidbody are hit but not pushed.
                 if(hitInfo.transform != null && hitInfo.transform.gameObject.GetComponent<Rigidbody>() != null){
